@@ -48,6 +48,8 @@ public static class Program
             return null;
         }
 
+        if (Array.IndexOf(new[] { "click", "hover", "drag", "press", "show" }, command) < 0)
+            return "Commands: wait SECONDS, click NAME, hover [NAME], drag NAME to TARGET, press NAME, key Escape, show NAME";
         string[] names = command == "drag" ? name.Split(" to ") : new[] { name };
         if (names.Length != 2 && command == "drag") return "drag NAME to TARGET";
         GameObject o = Engine.Find(names[0], false), target = Engine.Find(names[^1], false);
@@ -88,10 +90,8 @@ public static class Program
                 Engine.Press(button);
                 Frames(1);
                 return null;
-            case "show":
-                return Show(name, o);
             default:
-                return "Commands: wait SECONDS, click NAME, hover [NAME], drag NAME to TARGET, press NAME, key Escape, show NAME";
+                return Show(name, o);
         }
     }
 
