@@ -31,7 +31,10 @@ namespace UnityEngine
             Application.hasQuit = false;
             hovered = pressed = null;
             Input.mousePosition = new Vector3(-10000, -10000);
-            foreach (IList list in new IList[] { roots, invokes, coroutines, destroyQueue }) list.Clear();
+            roots.Clear();
+            invokes.Clear();
+            coroutines.Clear();
+            destroyQueue.Clear();
             keysDown.Clear();
             keysPressed.Clear();
             overlaps.Clear();
@@ -73,6 +76,7 @@ namespace UnityEngine
             return found;
         }
 
+        /// <summary>One frame: keys, triggers, mouse, Start, Update, due Invokes, coroutines, then the Destroy queue.</summary>
         public static void Frame()
         {
             time += frameTime;
@@ -80,6 +84,30 @@ namespace UnityEngine
             keysPressed = new HashSet<KeyCode>();
 
             List<BoxCollider2D> colliders = Active().OfType<BoxCollider2D>().ToList();
+            Triggers(colliders);
+            Mouse(colliders);
+
+            RunStarts();
+            foreach (MonoBehaviour b in Active().OfType<MonoBehaviour>().Where(b => b.started && b.enabled).ToList())
+                Call(b, "Update");
+
+            foreach (var invoke in invokes.Where(i => i.due <= time + 0.0001).ToList())
+            {
+                invokes.Remove(invoke);
+                Call(invoke.owner, invoke.method);
+            }
+
+            foreach (var coroutine in coroutines.ToList())
+                if (coroutines.Contains(coroutine) && (coroutine.owner.destroyed || !coroutine.routine.MoveNext()))
+                    coroutines.Remove(coroutine);
+
+            foreach (Object o in destroyQueue.ToList()) Remove(o);
+            destroyQueue.Clear();
+        }
+
+        /// <summary>OnTriggerEnter2D or OnTriggerExit2D on both objects of each pair that begins or stops overlapping.</summary>
+        static void Triggers(List<BoxCollider2D> colliders)
+        {
             var now = new HashSet<(BoxCollider2D, BoxCollider2D)>();
             foreach (BoxCollider2D a in colliders)
                 foreach (BoxCollider2D b in colliders)
@@ -87,7 +115,11 @@ namespace UnityEngine
             foreach ((BoxCollider2D a, BoxCollider2D b) in now.Except(overlaps).ToList()) Trigger("OnTriggerEnter2D", a, b);
             foreach ((BoxCollider2D a, BoxCollider2D b) in overlaps.Except(now).ToList()) Trigger("OnTriggerExit2D", a, b);
             overlaps = now;
+        }
 
+        /// <summary>Mouse events for the collider under the mouse nearest the camera; drag and release to the pressed one.</summary>
+        static void Mouse(List<BoxCollider2D> colliders)
+        {
             Vector3 mouse = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             GameObject over = colliders.Where(c => c.Contains(mouse.x, mouse.y))
                 .OrderBy(c => c.transform.position.z).FirstOrDefault()?.gameObject;
@@ -106,23 +138,6 @@ namespace UnityEngine
                 pressed = null;
             }
             wasHeld = mouseHeld;
-
-            RunStarts();
-            foreach (MonoBehaviour b in Active().OfType<MonoBehaviour>().Where(b => b.started && b.enabled).ToList())
-                Call(b, "Update");
-
-            foreach (var invoke in invokes.Where(i => i.due <= time + 0.0001).ToList())
-            {
-                invokes.Remove(invoke);
-                Call(invoke.owner, invoke.method);
-            }
-
-            foreach (var coroutine in coroutines.ToList())
-                if (coroutines.Contains(coroutine) && (coroutine.owner.destroyed || !coroutine.routine.MoveNext()))
-                    coroutines.Remove(coroutine);
-
-            foreach (Object o in destroyQueue.ToList()) Remove(o);
-            destroyQueue.Clear();
         }
 
         internal static IEnumerable<GameObject> All() => Below(roots);
