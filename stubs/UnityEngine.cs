@@ -229,13 +229,14 @@ namespace UnityEngine
     {
         public Vector2 size = new Vector2(1, 1);
 
-        internal bool Contains(float x, float y) =>
-            Math.Abs(x - transform.position.x) < size.x * transform.localScale.x / 2 &&
-            Math.Abs(y - transform.position.y) < size.y * transform.localScale.y / 2;
+        Vector2 half => new Vector2(size.x * transform.localScale.x / 2, size.y * transform.localScale.y / 2);
 
-        internal bool Overlaps(BoxCollider2D o) =>
-            Math.Abs(o.transform.position.x - transform.position.x) < (size.x * transform.localScale.x + o.size.x * o.transform.localScale.x) / 2 &&
-            Math.Abs(o.transform.position.y - transform.position.y) < (size.y * transform.localScale.y + o.size.y * o.transform.localScale.y) / 2;
+        internal bool Contains(float x, float y) => Overlaps(x, y, new Vector2(0, 0));
+
+        internal bool Overlaps(BoxCollider2D o) => Overlaps(o.transform.position.x, o.transform.position.y, o.half);
+
+        bool Overlaps(float x, float y, Vector2 otherHalf) =>
+            Math.Abs(x - transform.position.x) < half.x + otherHalf.x && Math.Abs(y - transform.position.y) < half.y + otherHalf.y;
     }
 
     public class AudioClip : Object { }
