@@ -56,8 +56,9 @@ public class InventoryItem : MonoBehaviour
         // exist.
         targetUnlockable.AddComponent<UnlockedObject>();
 
-        // Lowers the count so another item can be added.
+        // Lowers the count and frees this item's slot so another item can be added.
         InventoryManager.itemsCollected--;
+        GameObject.Find("Manager").GetComponent<InventoryManager>().keyItems.Remove(gameObject);
         Destroy(gameObject);
     }
     

@@ -27,11 +27,13 @@ public class InventoryManager : MonoBehaviour
             // Without StoryItem, clicking the item no longer opens inspection.
             Destroy(KeyItem.GetComponent<StoryItem>());
 
-            // itemsCollected indexes the next slot, so slots needs at least inventorySize entries.
-            // startPosition is where a missed drop returns the item.
-            KeyItem.transform.position = slots[itemsCollected].transform.position;
+            // The first slot that no held item starts from, as a used item frees its own slot, so
+            // slots needs at least inventorySize entries. startPosition is where a missed drop
+            // returns the item.
+            Vector3 slotPosition = slots.Find(slot => !keyItems.Exists(item => item.GetComponent<InventoryItem>().startPosition.Equals(slot.transform.position))).transform.position;
+            KeyItem.transform.position = slotPosition;
             KeyItem.AddComponent<InventoryItem>();
-            KeyItem.GetComponent<InventoryItem>().startPosition = slots[itemsCollected].transform.position;
+            KeyItem.GetComponent<InventoryItem>().startPosition = slotPosition;
 
             KeyItem.GetComponent<SpriteRenderer>().sortingLayerName = "InventoryItem";
             KeyItem.transform.localScale = new Vector3(2, 2, 0);

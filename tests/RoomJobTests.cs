@@ -63,6 +63,10 @@ public class RoomJobTests : RoomTest
         Assert.Contains("tag=Unlocked pos=(4.00, -1.00, 0.00) sprite=DrawerOpen", Show("Unlockables/Drawer"));
         Assert.Null(Engine.Find("Inventory/Antique Key", false));
         Assert.Equal(1, InventoryManager.itemsCollected);
+
+        // The used key's slot is the free one, not the last slot, where the box cutter still is.
+        Collect("PeekObjects/PeekDrawer/Crowbar");
+        Assert.Contains("pos=(-3.00, -4.70, 0.00)", Show("Inventory/Crowbar"));
     }
 
     [Fact]
