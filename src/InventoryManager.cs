@@ -27,9 +27,9 @@ public class InventoryManager : MonoBehaviour
             // Without StoryItem, clicking the item no longer opens inspection.
             Destroy(KeyItem.GetComponent<StoryItem>());
 
-            // The first slot that no held item starts from, as a used item frees its own slot, so
-            // slots needs at least inventorySize entries. startPosition is where a missed drop
-            // returns the item.
+            // The item takes the first slot that no held item starts from, since a used item frees
+            // its own slot; slots needs at least inventorySize entries. startPosition is where a
+            // missed drop returns the item.
             Vector3 slotPosition = slots.Find(slot => !keyItems.Exists(item => item.GetComponent<InventoryItem>().startPosition.Equals(slot.transform.position))).transform.position;
             KeyItem.transform.position = slotPosition;
             KeyItem.AddComponent<InventoryItem>();
