@@ -16,7 +16,7 @@ public class InventoryItem : MonoBehaviour
         if (!GameManager.inspectionMode)
         {
             // Update the position of the object to follow the cursor until released
-            Vector2 screenPos = (Camera.main.ScreenToWorldPoint(Input.mousePosition));
+            Vector2 screenPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             // The cast to Vector2 drops the camera's z, so the item is placed at z 0.
             transform.position = screenPos;
         }
